@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Mimenia.SDK;
 using Mimenia.SDK.Entities;
-using SimpleLib;
 using Mimenia.SDK.Items;
-using Mimenia.SDK.Data;
 using Mimenia.SDK.GUI;
 
 public class DeliveryItemPrefab : ItemPrefab

@@ -1,5 +1,4 @@
 using System;
-using Mimenia.SDK.Boosters;
 using Mimenia.SDK.Displays;
 using Mimenia.SDK.Drawers;
 using Mimenia.SDK.Entities;

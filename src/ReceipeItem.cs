@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using Mimenia.SDK.Items;
 using Mimenia.SDK.GUI;
-using Mimenia.SDK.Data;
 
 public class ReceipeItem : DragItemPrefab
 {

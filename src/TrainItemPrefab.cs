@@ -2,7 +2,6 @@ using UnityEngine.UI;
 using UnityEngine;
 using System;
 using Mimenia.SDK.Entities;
-using SimpleLib;
 
 public class TrainItemPrefab : LoadItemPrefab
 {

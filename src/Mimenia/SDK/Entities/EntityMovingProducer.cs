@@ -1,5 +1,4 @@
 using Mimenia.SDK.FilterSystem;
-using Mimenia.SDK.GameStates;
 using Mimenia.SDK.Items;
 using Mimenia.SDK.Tools;
 using Mimenia.SDK.Tools.Extensions;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Mimenia.SDK;
-using Mimenia.SDK.Services;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
