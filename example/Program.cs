@@ -1,8 +1,10 @@
 // The example host: it plays the engine's part. It builds the scene, then runs C# from the files named on
-// its command line, else from standard input a line at a time, as one script session.
+// its command line, else from standard input, a line at a time, as one script session.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.CodeAnalysis.CSharp.Scripting;
 using Microsoft.CodeAnalysis.Scripting;
 using UnityEngine;
@@ -19,17 +21,28 @@ public static class Program
 				_imports.Add(_type.Namespace);
 		var _options = ScriptOptions.Default.AddReferences(typeof(Engine).Assembly, typeof(AnimJumping).Assembly, typeof(Program).Assembly).WithImports(_imports);
 		var _state = CSharpScript.RunAsync("", _options).Result;
-		if (_args.Length > 0)
+		var _lines = new List<string>();
+		foreach (var _file in _args)
+			_lines.AddRange(File.ReadAllLines(_file));
+		if (_args.Length == 0)
+			Console.WriteLine("Ready: C# lines, with New, Set, Tap, Press, Release, Drag, Wait and Show.");
+		string _code = "";
+		for (int i = 0; _args.Length == 0 || i < _lines.Count; i++)
 		{
-			foreach (var _file in _args)
-				_state = Run(_state, File.ReadAllText(_file));
-			return;
+			string _line = _args.Length > 0 ? _lines[i] : Console.ReadLine();
+			if (_line == null)
+				break;
+			// A statement that goes on over several lines runs once it is whole.
+			_code += _line + Environment.NewLine;
+			if (SyntaxFactory.IsCompleteSubmission(SyntaxFactory.ParseSyntaxTree(_code, ScriptOptionsParse)))
+			{
+				_state = Run(_state, _code);
+				_code = "";
+			}
 		}
-		Console.WriteLine("Ready: C# lines, with New, Set, Tap, Press, Release, Drag, Wait and Show.");
-		string _line;
-		while ((_line = Console.ReadLine()) != null)
-			_state = Run(_state, _line);
 	}
+
+	static readonly CSharpParseOptions ScriptOptionsParse = new CSharpParseOptions(kind: SourceCodeKind.Script);
 
 	static ScriptState<object> Run(ScriptState<object> _state, string _code)
 	{

@@ -1,4 +1,8 @@
+using Mimenia.SDK;
+using Mimenia.SDK.Entities;
+using Mimenia.SDK.GUI;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Builds the objects that the game's Unity scene would hold.
@@ -8,5 +12,23 @@ public static class Scene
 	public static void Build()
 	{
 		new GameObject("Main Camera").AddComponent<Camera>();
+		var gui = Engine.New<GUIManager>("GUI");
+		var backdrop = new GameObject("WindowBackground");
+		backdrop.transform.SetParent(gui.transform);
+		var fade = backdrop.AddComponent<TweenAlpha>();
+		fade.from = 0;
+		fade.enabled = false;
+		backdrop.AddComponent<WindowBackground>().GetComponent<Image>().enabled = false;
+		// Windows with settings of their own; the others GUIManager makes bare when asked.
+		Window<UIItemHInt>(gui);
+		Window<UITapJoy>(gui);
+		Window<UIVoteInterface>(gui);
+		Engine.New<EntityController>("EntityController");
+		Engine.New<FestivalManager>("FestivalManager");
+	}
+
+	static void Window<T>(GUIManager _gui) where T : WindowBase
+	{
+		Engine.New<T>(typeof(T).Name, false).transform.SetParent(_gui.transform);
 	}
 }

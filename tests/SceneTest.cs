@@ -1,3 +1,4 @@
+using Mimenia.SDK.Items;
 using UnityEngine;
 using Xunit;
 
@@ -13,5 +14,21 @@ public abstract class SceneTest
 	{
 		Engine.Reset();
 		Scene.Build();
+	}
+
+	protected static PlayerItems Items
+	{
+		get { return Player.Current.Items; }
+	}
+
+	/// <summary>
+	/// The component T of the part of _root named _name.
+	/// </summary>
+	protected static T Part<T>(Component _root, string _name)
+	{
+		foreach (var part in _root.GetComponentsInChildren<Transform>(true))
+			if (part.name == _name)
+				return part.GetComponent<T>();
+		return default(T);
 	}
 }

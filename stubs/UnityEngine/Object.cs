@@ -81,7 +81,7 @@ namespace UnityEngine
 
 		internal static bool IsSerialized(FieldInfo _field)
 		{
-			return !_field.IsNotSerialized && (_field.IsPublic || _field.IsDefined(typeof(SerializeField), true));
+			return !_field.IsDefined(typeof(NonSerializedAttribute)) && (_field.IsPublic || _field.IsDefined(typeof(SerializeField), true));
 		}
 
 		static object MapValue(object _value, Dictionary<Object, Object> _map)

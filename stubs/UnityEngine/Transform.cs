@@ -20,14 +20,20 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int _index) { return children[_index]; }
+		public Transform Find(string _name) { return children.Find(_child => _child.name == _name); }
 
 		public void SetParent(Transform _parent)
 		{
 			SetParent(_parent, true);
 		}
 
+		/// <summary>
+		/// The same parent again keeps the sibling index.
+		/// </summary>
 		public void SetParent(Transform _parent, bool _worldPositionStays)
 		{
+			if (_parent == parentRef)
+				return;
 			Vector3 _position = position;
 			Quaternion _rotation = rotation;
 			Vector3 _scale = lossyScale;

@@ -1,0 +1,5 @@
+public interface ISerializable<T>
+{
+	T Serialize();
+	void Deserialize(T _data);
+}

@@ -1,0 +1,8 @@
+namespace Mimenia.SDK.Effects
+{
+	public enum MaterialType
+	{
+		Ice,
+		Grayscale
+	}
+}

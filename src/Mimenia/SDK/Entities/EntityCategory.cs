@@ -1,0 +1,12 @@
+namespace Mimenia.SDK.Entities
+{
+	public enum EntityCategory
+	{
+		Garbage,
+		Factory,
+		Farm,
+		Animal,
+		Building,
+		Character
+	}
+}

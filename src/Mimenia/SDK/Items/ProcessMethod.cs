@@ -1,0 +1,11 @@
+namespace Mimenia.SDK.Items
+{
+	/// <summary>
+	/// Reject refuses items that would pass the storage capacity; NoCheck adds them anyway.
+	/// </summary>
+	public enum ProcessMethod
+	{
+		Reject,
+		NoCheck
+	}
+}

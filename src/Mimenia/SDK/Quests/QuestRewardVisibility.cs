@@ -1,0 +1,8 @@
+namespace Mimenia.SDK.Quests
+{
+	public enum QuestRewardVisibility
+	{
+		Visible,
+		Hidden
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mimenia.SDK
+{
+	public enum SpritesEnum
+	{
+		People
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+namespace Mimenia.SDK.Tools
+{
+	public enum Icons
+	{
+		Coins,
+		Experience,
+		Speed
+	}
+
+	public static class IconsExtensions
+	{
+		public static Sprite GetSprite(this Icons _icon)
+		{
+			return Resources.Load<Sprite>("Icons/" + _icon);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public enum OtherQuestState
+{
+	active,
+	loaded,
+	done
+}
