@@ -1,5 +1,7 @@
 using Mimenia.SDK;
 using Mimenia.SDK.Entities;
+using Mimenia.SDK.Fences;
+using Mimenia.SDK.GameMap;
 using Mimenia.SDK.GUI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +13,14 @@ public static class Scene
 {
 	public static void Build()
 	{
-		new GameObject("Main Camera").AddComponent<Camera>();
+		new GameObject("Main Camera").AddComponent<Camera>().gameObject.AddComponent<GameCamera>();
+		// A tap on the map goes to what is clickable there.
+		Engine.WorldTap = _object =>
+		{
+			foreach (var clickable in _object.GetComponents<IClickable>())
+				clickable.OnTap();
+		};
+		new GameObject("Map").AddComponent<MapSimple>().gameObject.AddComponent<HouseFenceBuilder>();
 		var gui = Engine.New<GUIManager>("GUI");
 		var backdrop = new GameObject("WindowBackground");
 		backdrop.transform.SetParent(gui.transform);

@@ -1,3 +1,4 @@
+using Mimenia.SDK.Entities;
 using Mimenia.SDK.Items;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,11 @@ public abstract class SceneTest
 	{
 		Engine.Reset();
 		Scene.Build();
+	}
+
+	protected static EntityController Controller
+	{
+		get { return GameObject.Find("EntityController").GetComponent<EntityController>(); }
 	}
 
 	protected static PlayerItems Items

@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// Inspector metadata: the field holds an id from that database.
+/// </summary>
+public class IdAttribute : Attribute
+{
+	public Type database;
+
+	public IdAttribute(Type _database)
+	{
+		database = _database;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mimenia.SDK.GameMap
+{
+	public interface IClickable
+	{
+		void OnTap();
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+namespace Mimenia.SDK.Render
+{
+	/// <summary>
+	/// An animator state's name and its hash.
+	/// </summary>
+	[Serializable]
+	public class StringHashed
+	{
+		public string Name;
+
+		public StringHashed(string _name)
+		{
+			Name = _name;
+		}
+
+		public int Hash
+		{
+			get { return Animator.StringToHash(Name); }
+		}
+	}
+}

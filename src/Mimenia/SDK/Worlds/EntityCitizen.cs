@@ -1,0 +1,3 @@
+namespace Mimenia.SDK.Worlds
+{
+}

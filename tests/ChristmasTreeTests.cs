@@ -1,0 +1,111 @@
+using Mimenia.SDK;
+using Mimenia.SDK.Entities;
+using Mimenia.SDK.GUI;
+using Mimenia.SDK.Render;
+using UnityEngine;
+using Xunit;
+using static UnityEngine.Engine;
+
+public class ChristmasTreeTests : SceneTest
+{
+	const int Joy = 4;
+	EntityChristmasTree prefab;
+	EntityData data;
+
+	public ChristmasTreeTests()
+	{
+		var view = New<ChristmasTreeView>("TreeView", false);
+		view.Images = new[] { Image(0), Image(1) };
+		data = new EntityData { id = 1, name = "Christmas tree", prefab = view.gameObject };
+		prefab = New<EntityChristmasTree>("Tree", false);
+		Set(prefab, "joyItem", Joy);
+		Set(prefab, "joyGenerator", 1);
+	}
+
+	static ChristmasTreeView.LevelImage Image(int _level)
+	{
+		return new ChristmasTreeView.LevelImage { TreeLevel = _level, StayAnim = new StringHashed("Stay" + _level), CompleteAnim = new StringHashed("Complete" + _level), HappyAnim = new StringHashed("Happy" + _level) };
+	}
+
+	EntityChristmasTree Create(JsonObject _save = null)
+	{
+		var tree = Controller.Create(prefab, data, _save);
+		Wait(0.1f);
+		return tree;
+	}
+
+	[Fact]
+	public void TapWithEnoughJoyPaysTheGeneratorsRewardsAndRaisesTheLevel()
+	{
+		var tree = Create();
+		Assert.Equal(50, tree.JoyNeeded);
+		Tap(tree.ViewObject);
+		Assert.Equal(0, tree.TreeLevel);
+
+		Items.AddItem(Joy, 60, null);
+		Assert.True(tree.RewardReady);
+		Player.Current.level = 2;
+		Tap(tree.ViewObject);
+		Assert.Equal(1, tree.TreeLevel);
+		Assert.Equal(0, tree.JoyCurrent);
+		Assert.Equal(3, Items.ItemCount(ItemDatabase.instance.coinsId));
+		Assert.Equal(2, Items.ItemCount(13));
+		Assert.Equal(65, tree.JoyNeeded);
+
+		var copy = Create(tree.Serialize());
+		Assert.Equal(65, copy.JoyNeeded);
+		Assert.Equal(1, copy.TreeLevel);
+	}
+
+	[Fact]
+	public void RewardIsReadyOnlyOnTheGainThatCrossesTheNeed()
+	{
+		var tree = Create();
+		int ready = 0;
+		tree.OnRewardReady += () => ready++;
+		Items.AddItem(Joy, 45, null);
+		Assert.Equal(0, ready);
+		Items.AddItem(Joy, 7, null);
+		Assert.Equal(1, ready);
+		Assert.Equal(tree.ViewObjectPosition, GameCamera.instance.transform.position);
+		Items.AddItem(Joy, 3, null);
+		Assert.Equal(1, ready);
+	}
+
+	[Fact]
+	public void FullStorageTakesNothingAndOffersAnExtension()
+	{
+		var tree = Create();
+		Items.AddItem(Joy, 50, null);
+		Items.StorageCapacity = 51;
+		Assert.False(tree.TryTakeReward());
+		Assert.Equal(50, tree.JoyCurrent);
+		Assert.Equal(0, tree.TreeLevel);
+		Assert.True(GUIManager.Instance.GetWindow<UIExtendStorageInterface>().IsOpen);
+	}
+
+	[Fact]
+	public void PresentsShowWhileReadyAndOpenWithTheGainsDealtRoundRobin()
+	{
+		var tree = Create();
+		var view = tree.ViewObject.GetComponent<ChristmasTreeView>();
+		Assert.False(view.Presents[0].gameObject.activeSelf);
+		Items.AddItem(Joy, 50, null);
+		Wait(0.5f);
+		Assert.True(view.Presents[2].gameObject.activeSelf);
+		Assert.Equal("Complete0", view.TreeAnim.state);
+
+		Tap(tree.ViewObject);
+		Assert.Equal("Happy0", view.TreeAnim.state);
+		Assert.Equal("Joy", view.TreeAnim.transform.GetChild(0).name);
+		Wait(1.6f);
+		Assert.False(view.Presents[2].Top.gameObject.activeSelf);
+		Assert.True(view.LevelUpEffects[0].isPlaying);
+		// 3 coins, 2 bread and 10 experience: 15 drops, 5 a present.
+		foreach (var present in view.Presents)
+			Assert.Equal(5, present.transform.childCount - 2);
+		Wait(4.4f);
+		Assert.False(view.Presents[0].gameObject.activeSelf);
+		Assert.Equal("Stay1", view.TreeAnim.state);
+	}
+}
