@@ -32,6 +32,9 @@ public static class Scene
 		Window<UIItemHInt>(gui);
 		Window<UITapJoy>(gui);
 		Window<UIVoteInterface>(gui);
+		Window<UIReceipeHint>(gui);
+		Engine.New<UIMainInterface>("MainInterface").transform.SetParent(gui.transform);
+		Engine.New<BuyableClickersManager>("Pasture").Areas = new[] { new Bounds(Vector3.zero, new Vector3(10, 2, 10)) };
 		Engine.New<EntityController>("EntityController");
 		Engine.New<FestivalManager>("FestivalManager");
 	}

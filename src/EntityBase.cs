@@ -75,7 +75,6 @@ public class EntityBase : MonoBehaviour
 	{
 		GameObject view = ViewObjectInstantiate(EntityData);
 		view.transform.position = transform.position;
-		view.SetActive(true);
 		ViewObject = view.GetComponent<MapObject>() ?? view.AddComponent<MapObject>();
 		ViewObject.Entity = this;
 		GetData<ComponentMapObjectData>().mapObject = ViewObject;
@@ -86,7 +85,9 @@ public class EntityBase : MonoBehaviour
 
 	protected virtual GameObject ViewObjectInstantiate(EntityData _entity)
 	{
-		return Instantiate(_entity.prefab);
+		GameObject view = Instantiate(_entity.prefab);
+		view.SetActive(true);
+		return view;
 	}
 
 	protected virtual void ViewObjectDestructor()

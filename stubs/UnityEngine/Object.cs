@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -35,7 +36,7 @@ namespace UnityEngine
 			_copy.name = _source.name + "(Clone)";
 			foreach (var _pair in _map)
 				if (_pair.Key is Component && !(_pair.Key is Transform))
-					CopyFields(_pair.Key, _pair.Value, _map);
+					CopyFields(_pair.Key, _pair.Value, typeof(Component), _map);
 			_copy.Refresh();
 			return (T)_map[_original];
 		}
@@ -69,11 +70,17 @@ namespace UnityEngine
 			return _copy;
 		}
 
-		static void CopyFields(Object _from, Object _to, Dictionary<Object, Object> _map)
+		static bool IsPlainSerializable(object _value)
+		{
+			Type _type = _value == null ? null : _value.GetType();
+			return _type != null && _type.IsClass && !(_value is Object) && _type.IsDefined(typeof(SerializableAttribute), false) && _type.Assembly != typeof(object).Assembly;
+		}
+
+		static void CopyFields(object _from, object _to, Type _base, Dictionary<Object, Object> _map)
 		{
 			if (_from is Behaviour)
 				((Behaviour)_to).enabledSelf = ((Behaviour)_from).enabledSelf;
-			for (Type _type = _from.GetType(); _type != typeof(Component) && _type != null; _type = _type.BaseType)
+			for (Type _type = _from.GetType(); _type != _base && _type != null; _type = _type.BaseType)
 				foreach (var _field in _type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (IsSerialized(_field))
 						_field.SetValue(_to, MapValue(_field.GetValue(_from), _map));
@@ -90,6 +97,13 @@ namespace UnityEngine
 			if (_value is Object && _map.TryGetValue((Object)_value, out _mapped))
 				return _mapped;
 			var _list = _value as IList;
+			if (_list == null && IsPlainSerializable(_value))
+			{
+				// A serializable class of the game is copied by value, as the engine does.
+				object _copyOf = RuntimeHelpers.GetUninitializedObject(_value.GetType());
+				CopyFields(_value, _copyOf, typeof(object), _map);
+				return _copyOf;
+			}
 			if (_list == null)
 				return _value;
 			IList _copy = _value is Array ? (IList)Array.CreateInstance(_value.GetType().GetElementType(), _list.Count) : (IList)Activator.CreateInstance(_value.GetType());

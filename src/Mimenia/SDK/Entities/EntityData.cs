@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Mimenia.SDK.FilterSystem;
 using UnityEngine;
 
 namespace Mimenia.SDK.Entities
@@ -13,5 +15,6 @@ namespace Mimenia.SDK.Entities
 		/// The view.
 		/// </summary>
 		public GameObject prefab;
+		public List<FilterValue> values = new List<FilterValue>();
 	}
 }

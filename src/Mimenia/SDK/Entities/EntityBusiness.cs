@@ -1,0 +1,9 @@
+namespace Mimenia.SDK.Entities
+{
+	/// <summary>
+	/// An entity that works with recipes.
+	/// </summary>
+	public class EntityBusiness : EntityBase
+	{
+	}
+}

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using Mimenia.SDK;
+using Mimenia.SDK.Entities;
+using Mimenia.SDK.Items;
+using UnityEngine;
+using Xunit;
+using static UnityEngine.Engine;
+
+public class MovingProducerTests : SceneTest
+{
+	const int Food = 10, Wool = 14;
+	EntityMovingProducer sheep;
+	Animator anim;
+
+	public MovingProducerTests()
+	{
+		var view = New<Unit>("SheepView", false);
+		var look = view.appearanceNode.gameObject.AddComponent<UnitAppearance>();
+		look.animator = look.gameObject.AddComponent<Animator>();
+		var data = new EntityData { id = 5, name = "Sheep", prefab = view.gameObject };
+		data.values.Add(new Mimenia.SDK.FilterSystem.FilterValue { key = "collect_count", value = 2 });
+		var prefab = New<EntityMovingProducer>("Sheep", false);
+		var jobs = new ProducerJobs();
+		jobs.Settings.RecipeList.Add(new ItemCraftData { Components = new List<Item> { new Item(Food, 2) }, Result = new Item(Wool, 1), Duration = 5 });
+		Set(prefab, "jobs", jobs);
+		sheep = Controller.Create(prefab, data);
+		anim = sheep.ViewObject.GetComponentInChildren<Animator>();
+		Wait(0.1f);
+	}
+
+	[Fact]
+	public void FedProducerWandersMakesItsProductsAndGetsHungryAgain()
+	{
+		Assert.True(anim.parameters["IsHungry"]);
+		Assert.Equal(GameCamera.instance.transform.position, sheep.ViewObjectPosition);
+		Items.AddItem(Food, 2, null);
+		sheep.StartJob(ItemDatabase.instance[Food]);
+		Assert.Equal(0, Items.ItemCount(Food));
+		Assert.Equal(1, sheep.Charges);
+		Assert.Equal("Feed", anim.state);
+		Wait(3.5f);
+		Assert.True(sheep.ViewObject.GetComponent<Unit>().IsMoving);
+		Assert.Equal(new Vector3(2, 2, 2), sheep.ViewObject.Size);
+
+		Tap(sheep.ViewObject);
+		Assert.Equal(1, Items.ItemCount(Wool));
+		Assert.Equal("Collect", anim.state);
+		Assert.Equal(0, sheep.Charges);
+		Wait(5.5f);
+		Tap(sheep.ViewObject);
+		Assert.Equal(2, Items.ItemCount(Wool));
+		Wait(5.5f);
+		Assert.True(anim.parameters["IsHungry"]);
+		Assert.Equal(0, sheep.Serialize().Get<int>("c"));
+	}
+
+	[Fact]
+	public void FeedingBuysMissingFoodWithGemsAndOtherItemsAreIgnored()
+	{
+		sheep.StartJob(ItemDatabase.instance[Wool]);
+		sheep.StartJob(ItemDatabase.instance[Food]);
+		Assert.Equal(0, sheep.Charges);
+		Items.AddItem(ItemDatabase.instance.bankCurrencyId, 1, null);
+		Items.AddItem(Food, 1, null);
+		sheep.StartJob(ItemDatabase.instance[Food]);
+		Assert.Equal(1, sheep.Charges);
+		Assert.Equal(0, Items.ItemCount(ItemDatabase.instance.bankCurrencyId));
+		Assert.Equal(0, Items.ItemCount(Food));
+	}
+
+	[Fact]
+	public void TapOnABusyProducerCollectsNothing()
+	{
+		Tap(sheep.ViewObject);
+		Items.AddItem(Food, 2, null);
+		sheep.StartJob();
+		Wait(2);
+		Assert.False(sheep.TryCollect());
+		Assert.Equal(0, Items.ItemCount(Wool));
+	}
+}
