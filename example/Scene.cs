@@ -1,4 +1,5 @@
 using Mimenia.SDK;
+using Mimenia.SDK.Displays;
 using Mimenia.SDK.Entities;
 using Mimenia.SDK.Fences;
 using Mimenia.SDK.GameMap;
@@ -34,6 +35,7 @@ public static class Scene
 		Window<UIVoteInterface>(gui);
 		Window<UIReceipeHint>(gui);
 		Engine.New<UIMainInterface>("MainInterface").transform.SetParent(gui.transform);
+		Engine.New<SoaringText>("SoaringText").transform.SetParent(gui.transform);
 		Engine.New<BuyableClickersManager>("Pasture").Areas = new[] { new Bounds(Vector3.zero, new Vector3(10, 2, 10)) };
 		Engine.New<EntityController>("EntityController");
 		Engine.New<FestivalManager>("FestivalManager");
