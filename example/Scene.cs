@@ -4,6 +4,7 @@ using Mimenia.SDK.Entities;
 using Mimenia.SDK.Fences;
 using Mimenia.SDK.GameMap;
 using Mimenia.SDK.GUI;
+using Mimenia.SDK.Items;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,6 +40,9 @@ public static class Scene
 		Engine.New<BuyableClickersManager>("Pasture").Areas = new[] { new Bounds(Vector3.zero, new Vector3(10, 2, 10)) };
 		Engine.New<EntityController>("EntityController");
 		Engine.New<FestivalManager>("FestivalManager");
+		var desk = Engine.New<DeskShipController>("Desk");
+		desk.FirstReward.Add(new Item(ItemDatabase.instance.coinsId, 50));
+		desk.Chest.gameObject.SetActive(false);
 	}
 
 	static void Window<T>(GUIManager _gui) where T : WindowBase

@@ -229,7 +229,7 @@ public class EntityPort : EntityBase, ISender
 		NextArriveTime = Clocks.time + Cooldown;
 		Ship.ReturnTime = NextArriveTime;
 		Ship.Send();
-		OnShipSend();
+		OnShipSend.Execute();
 		
 		StartWaitTimer();
 		return true;

@@ -98,6 +98,21 @@ namespace Mimenia.SDK.Items
 			return stored <= StorageCapacity;
 		}
 
+		/// <summary>
+		/// Adds the items to the list, one entry an id.
+		/// </summary>
+		public static void AddItemsToListWithoutDuplicates(Item[] _items, List<Item> _list)
+		{
+			foreach (var item in _items)
+			{
+				int index = _list.FindIndex(_listed => _listed.id == item.id);
+				if (index < 0)
+					_list.Add(new Item(item.id, item.Count));
+				else
+					_list[index] = new Item(item.id, _list[index].Count + item.Count);
+			}
+		}
+
 		private static bool IsStored(int _id)
 		{
 			var database = ItemDatabase.instance;
