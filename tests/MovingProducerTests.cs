@@ -36,7 +36,7 @@ public class MovingProducerTests : SceneTest
 		Items.AddItem(Food, 2, null);
 		sheep.StartJob(ItemDatabase.instance[Food]);
 		Assert.Equal(0, Items.ItemCount(Food));
-		Assert.Equal(1, sheep.Charges);
+		Assert.Equal(2, sheep.Charges);
 		Assert.Equal("Feed", anim.state);
 		Wait(3.5f);
 		Assert.True(sheep.ViewObject.GetComponent<Unit>().IsMoving);
@@ -45,10 +45,14 @@ public class MovingProducerTests : SceneTest
 		Tap(sheep.ViewObject);
 		Assert.Equal(1, Items.ItemCount(Wool));
 		Assert.Equal("Collect", anim.state);
-		Assert.Equal(0, sheep.Charges);
-		Wait(5.5f);
-		Tap(sheep.ViewObject);
-		Assert.Equal(2, Items.ItemCount(Wool));
+		Assert.Equal(1, sheep.Charges);
+		for (int i = 2; i <= 3; i++)
+		{
+			Wait(5.5f);
+			Tap(sheep.ViewObject);
+			Assert.Equal(i, Items.ItemCount(Wool));
+		}
+		Assert.False(anim.parameters["IsHungry"]);
 		Wait(5.5f);
 		Assert.True(anim.parameters["IsHungry"]);
 		Assert.Equal(0, sheep.Serialize().Get<int>("c"));
@@ -63,7 +67,7 @@ public class MovingProducerTests : SceneTest
 		Items.AddItem(ItemDatabase.instance.bankCurrencyId, 1, null);
 		Items.AddItem(Food, 1, null);
 		sheep.StartJob(ItemDatabase.instance[Food]);
-		Assert.Equal(1, sheep.Charges);
+		Assert.Equal(2, sheep.Charges);
 		Assert.Equal(0, Items.ItemCount(ItemDatabase.instance.bankCurrencyId));
 		Assert.Equal(0, Items.ItemCount(Food));
 	}

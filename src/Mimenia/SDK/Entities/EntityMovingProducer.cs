@@ -201,7 +201,7 @@ namespace Mimenia.SDK.Entities
             // Feeding refills charges first, and that also calls UpdateFocus; the first job then
             // costs no charge.
             Charges = ChargesMax;
-            StartJob(_recipe);
+            jobs.AddJob(_recipe);
             // The first job after feeding ends 3 time units from now, whatever the recipe's own
             // duration is.
             jobs.GetCurrentJob().endingTime = Clocks.time + 3;
