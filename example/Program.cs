@@ -89,6 +89,8 @@ public static class Program
 			var _image = (Image)_component;
 			return "Image " + (_image.sprite ? _image.sprite.name : "no sprite") + (_image.material ? " " + _image.material.name : "") + (_image.color.a < 1 ? " " + _image.color : "");
 		}
+		if (_component is Mimenia.SDK.GUI.WindowBase)
+			return _component.GetType().Name + (((Mimenia.SDK.GUI.WindowBase)_component).IsOpen ? " open" : " closed");
 		if (_component is Slider)
 			return _component.GetType().Name + " " + ((Slider)_component).value;
 		if (_component is SpriteRenderer)
