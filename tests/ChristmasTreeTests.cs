@@ -1,7 +1,5 @@
 using Mimenia.SDK;
-using Mimenia.SDK.Entities;
 using Mimenia.SDK.GUI;
-using Mimenia.SDK.Render;
 using UnityEngine;
 using Xunit;
 using static UnityEngine.Engine;
@@ -9,27 +7,10 @@ using static UnityEngine.Engine;
 public class ChristmasTreeTests : SceneTest
 {
 	const int Joy = 4;
-	EntityChristmasTree prefab;
-	EntityData data;
-
-	public ChristmasTreeTests()
-	{
-		var view = New<ChristmasTreeView>("TreeView", false);
-		view.Images = new[] { Image(0), Image(1) };
-		data = new EntityData { id = 1, name = "Christmas tree", prefab = view.gameObject };
-		prefab = New<EntityChristmasTree>("Tree", false);
-		Set(prefab, "joyItem", Joy);
-		Set(prefab, "joyGenerator", 1);
-	}
-
-	static ChristmasTreeView.LevelImage Image(int _level)
-	{
-		return new ChristmasTreeView.LevelImage { TreeLevel = _level, StayAnim = new StringHashed("Stay" + _level), CompleteAnim = new StringHashed("Complete" + _level), HappyAnim = new StringHashed("Happy" + _level) };
-	}
 
 	EntityChristmasTree Create(JsonObject _save = null)
 	{
-		var tree = Controller.Create(prefab, data, _save);
+		var tree = Create<EntityChristmasTree>("ChristmasTree", 1, _save);
 		Wait(0.1f);
 		return tree;
 	}

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using Mimenia.SDK;
 using Mimenia.SDK.Entities;
-using Mimenia.SDK.Items;
 using UnityEngine;
 using Xunit;
 using static UnityEngine.Engine;
@@ -14,16 +12,7 @@ public class MovingProducerTests : SceneTest
 
 	public MovingProducerTests()
 	{
-		var view = New<Unit>("SheepView", false);
-		var look = view.appearanceNode.gameObject.AddComponent<UnitAppearance>();
-		look.animator = look.gameObject.AddComponent<Animator>();
-		var data = new EntityData { id = 5, name = "Sheep", prefab = view.gameObject };
-		data.values.Add(new Mimenia.SDK.FilterSystem.FilterValue { key = "collect_count", value = 2 });
-		var prefab = New<EntityMovingProducer>("Sheep", false);
-		var jobs = new ProducerJobs();
-		jobs.Settings.RecipeList.Add(new ItemCraftData { Components = new List<Item> { new Item(Food, 2) }, Result = new Item(Wool, 1), Duration = 5 });
-		Set(prefab, "jobs", jobs);
-		sheep = Controller.Create(prefab, data);
+		sheep = Create<EntityMovingProducer>("Sheep", 5);
 		anim = sheep.ViewObject.GetComponentInChildren<Animator>();
 		Wait(0.1f);
 	}

@@ -1,5 +1,4 @@
 using Mimenia.SDK.Entities;
-using Mimenia.SDK.Quests;
 using Mimenia.SDK.Worlds;
 using UnityEngine;
 using Xunit;
@@ -9,24 +8,18 @@ public class NpcTests : SceneTest
 {
 	const int Bread = 13;
 
-	static T Create<T>(string _idle, JsonObject _save = null) where T : EntityNPC
+	static T CreateWithTarget<T>(string _prefab, int _id, JsonObject _save = null) where T : EntityCitizen
 	{
-		var view = New<TownUnit>("View", false);
-		var look = view.appearanceNode.gameObject.AddComponent<UnitAppearance>();
-		look.animator = look.gameObject.AddComponent<Animator>();
-		look.IdleAnimationStates = new[] { _idle };
-		var prefab = New<T>("NPC", false);
-		Set(prefab, "questGenerator", 3);
-		var npc = Controller.Create(prefab, new EntityData { id = 4, name = "NPC", prefab = view.gameObject }, _save);
-		((EntityCitizen)(object)npc).Target = new GameObject("Square").transform;
-		((EntityCitizen)(object)npc).Target.position = new Vector3(3, 0, 4);
+		var npc = Create<T>(_prefab, _id, _save);
+		npc.Target = new GameObject("Square").transform;
+		npc.Target.position = new Vector3(3, 0, 4);
 		return npc;
 	}
 
 	[Fact]
 	public void CitizenTakesAQuestWalksAndIsPaidOnlyWithTheItems()
 	{
-		var citizen = Create<EntityCitizen>("Idle");
+		var citizen = CreateWithTarget<EntityCitizen>("Citizen", 4);
 		int arrived = 0, reminded = 0;
 		citizen.OnArrived += _npc => arrived++;
 		EntityNPC.OnQuestRemind += (_npc, _quest) => reminded++;
@@ -44,7 +37,7 @@ public class NpcTests : SceneTest
 
 		Assert.False(citizen.TryCompleteQuest());
 		Items.AddItem(Bread, 2, null);
-		var saved = Create<EntityCitizen>("Idle", citizen.Serialize());
+		var saved = CreateWithTarget<EntityCitizen>("Citizen", 4, citizen.Serialize());
 		Assert.Equal(Bread, saved.Quest.tasks[0].Item.id);
 		Assert.True(citizen.TryCompleteQuest());
 		Assert.Null(citizen.Quest);
@@ -57,7 +50,7 @@ public class NpcTests : SceneTest
 	[Fact]
 	public void RejectingOrDestroyingCancelsTheQuestAndTheViewGoesBackToThePool()
 	{
-		var citizen = Create<EntityCitizen>("Idle");
+		var citizen = CreateWithTarget<EntityCitizen>("Citizen", 4);
 		citizen.TrySendToQuest(true);
 		Assert.True(citizen.TryRejectQuest());
 		Assert.Empty(Player.Current.Tasks.Quests);
@@ -67,7 +60,7 @@ public class NpcTests : SceneTest
 		Assert.Empty(Player.Current.Tasks.Quests);
 		Assert.Null(view.Entity);
 		Assert.False(view.gameObject.activeSelf);
-		var next = Create<EntityCitizen>("Idle");
+		var next = CreateWithTarget<EntityCitizen>("Citizen", 4);
 		Assert.Same(view, next.ViewObject);
 		Assert.Same(next, view.Entity);
 	}
@@ -75,15 +68,15 @@ public class NpcTests : SceneTest
 	[Fact]
 	public void SantaTakesNoQuestAndWavesWhenHeStops()
 	{
-		var santa = Create<EntitySanta>("Wave");
+		var santa = CreateWithTarget<EntitySanta>("Santa", 3);
 		int arrived = 0;
 		santa.OnArrived += _npc => arrived++;
 		Assert.False(santa.TrySendToQuest(false));
 		santa.MoveStart();
 		Wait(3);
-		santa.MoveStop();
+		Assert.Equal(new Vector3(3, 0, 4), santa.ViewObjectPosition);
 		Assert.Equal(1, arrived);
 		Assert.Null(santa.Target);
-		Assert.Equal("Wave", santa.ViewObject.GetComponentInChildren<Animator>().state);
+		Assert.Contains(santa.ViewObject.GetComponentInChildren<Animator>().state, new[] { "Wave", "Laugh" });
 	}
 }

@@ -7,19 +7,9 @@ using static UnityEngine.Engine;
 
 public class PortTests : SceneTest
 {
-	EntityPort prefab;
-	EntityData data;
-
-	public PortTests()
-	{
-		prefab = New<EntityPort>("Port", false);
-		Set(prefab, "requestGenerator", 2);
-		data = new EntityData { id = 2, name = "Port", prefab = New<FlyingShip>("PortView", false).gameObject };
-	}
-
 	EntityPort Started()
 	{
-		var port = Controller.Create(prefab, data);
+		var port = Create<EntityPort>("Port", 2);
 		port.ForceStart();
 		Wait(2.5f);
 		Tap(port.ViewObject);
@@ -86,19 +76,20 @@ public class PortTests : SceneTest
 	{
 		Items.StorageCapacity = 0;
 		DeskShipController.Instance.FirstReward.Add(new Mimenia.SDK.Items.Item(13, 1));
-		var port = Controller.Create(prefab, data);
+		var port = Create<EntityPort>("Port", 2);
 		port.ForceStart();
 		Wait(2.5f);
 		Tap(port.ViewObject);
 		Assert.Equal(0, Coins);
 		Assert.True(GUIManager.Instance.GetWindow<UIExtendStorageInterface>().IsOpen);
 
+		var prefab = Object.Instantiate(Resources.Load<GameObject>("Entities/Port").GetComponent<EntityPort>());
 		prefab.Level = 3;
-		var locked = Controller.Create(prefab, data, new JsonObject());
+		var locked = Controller.Create(prefab, EntityDatabase.instance[2], new JsonObject());
 		Assert.Empty(locked.Requests);
 		Tap(locked.ViewObject);
 		Assert.Equal("Level 3 needed", GameObject.Find("SoaringText").GetComponentInChildren<Text>().text);
 		Player.Current.level = 3;
-		Assert.Equal(3, Controller.Create(prefab, data, new JsonObject()).Requests.Length);
+		Assert.Equal(3, Controller.Create(prefab, EntityDatabase.instance[2], new JsonObject()).Requests.Length);
 	}
 }

@@ -28,6 +28,15 @@ public abstract class SceneTest
 	}
 
 	/// <summary>
+	/// An entity made from its shipped prefab, Entities/_prefab, and its data in the database, as the host
+	/// makes one.
+	/// </summary>
+	protected static T Create<T>(string _prefab, int _id, JsonObject _save = null) where T : EntityBase
+	{
+		return Controller.Create(Resources.Load<GameObject>("Entities/" + _prefab).GetComponent<T>(), EntityDatabase.instance[_id], _save);
+	}
+
+	/// <summary>
 	/// The component T of the part of _root named _name.
 	/// </summary>
 	protected static T Part<T>(Component _root, string _name)

@@ -86,7 +86,7 @@ namespace UnityEngine
 			return _list.ToArray();
 		}
 
-		Component GetComponent(Type _type)
+		internal Component GetComponent(Type _type)
 		{
 			foreach (var _component in components)
 				if (_type.IsInstanceOfType(_component))

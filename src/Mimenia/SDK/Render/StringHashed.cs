@@ -11,11 +11,6 @@ namespace Mimenia.SDK.Render
 	{
 		public string Name;
 
-		public StringHashed(string _name)
-		{
-			Name = _name;
-		}
-
 		public int Hash
 		{
 			get { return Animator.StringToHash(Name); }
