@@ -134,12 +134,13 @@ public class EntityChristmasTree : EntityBase
 			return false;
 
 		// The quest is added before the space check so its rewards can be read; on rejection it
-		// stays added and uncompleted.
+		// is cancelled.
 		var _quest = Player.Tasks.AddQuest(JoyGenerator);
 		var _items = _quest.rewards.ToItems();
 
 		if (!Player.Items.CanAddItems(_items, ProcessMethod.Reject))
 		{
+			Player.Tasks.QuestCancel(_quest);
 			UIExtendStorageInterface.Show();
 			return false;
 		}

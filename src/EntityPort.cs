@@ -121,16 +121,14 @@ public class EntityPort : EntityBase, ISender
 
 	public bool TakeRewards()
 	{
-		// Guards against paying twice; ShipReturn clears the flag. It stays set even when storage
-		// is full and nothing was paid.
+		// Guards against paying twice; ShipReturn clears the flag. It is set only once the rewards
+		// fit the storage.
 		if (isCollected)
 			return false;
-		isCollected = true;
 		List<Item> items = new List<Item>();
 		if (_isFirst)
 		{
 			items.AddRange(DeskShipController.Instance.FirstReward);
-			_isFirst = false;
 		}
 		else
 		{
@@ -145,6 +143,8 @@ public class EntityPort : EntityBase, ISender
 			UIExtendStorageInterface.Show();
 			return false;
 		}
+		isCollected = true;
+		_isFirst = false;
 
 		Item exp = new Item(Player.Items.Experience.id, 0);
 		foreach (var r in Requests)

@@ -23,7 +23,8 @@ public class ChristmasTreeTests : SceneTest
 		Tap(tree.ViewObject);
 		Assert.Equal(0, tree.TreeLevel);
 
-		Items.AddItem(Joy, 60, null);
+		// Joy takes no room: more of it than the storage holds still lets the reward in.
+		Items.AddItem(Joy, 125, null);
 		Assert.True(tree.RewardReady);
 		Player.Current.level = 2;
 		Tap(tree.ViewObject);
@@ -58,11 +59,12 @@ public class ChristmasTreeTests : SceneTest
 	{
 		var tree = Create();
 		Items.AddItem(Joy, 50, null);
-		Items.StorageCapacity = 51;
+		Items.StorageCapacity = 1;
 		Assert.False(tree.TryTakeReward());
 		Assert.Equal(50, tree.JoyCurrent);
 		Assert.Equal(0, tree.TreeLevel);
 		Assert.True(GUIManager.Instance.GetWindow<UIExtendStorageInterface>().IsOpen);
+		Assert.Empty(Player.Current.Tasks.Quests);
 	}
 
 	[Fact]

@@ -45,6 +45,11 @@ public class FestivalTests : SceneTest
 		Assert.False(Part<Image>(box, "okIcon").enabled);
 
 		Items.AddItem(ItemDatabase.instance.coinsId, 20, null);
+		Items.StorageCapacity = 1;
+		Tap(box);
+		Assert.False(item.IsBought);
+		Assert.Equal(20, Items.ItemCount(ItemDatabase.instance.coinsId));
+		Items.StorageCapacity = 2;
 		Tap(box);
 		Assert.True(item.IsBought);
 		Assert.Equal(2, Items.ItemCount(13));

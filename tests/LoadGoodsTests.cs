@@ -50,6 +50,7 @@ public class LoadGoodsTests : SceneTest
 
 		Tap(Part<Button>(slot, "loadItemButton"));
 		Assert.Equal(OtherQuestState.done, task.State);
+		Assert.True(Player.Current.Tasks.QuestComplete(task.Quest));
 		Assert.Equal(1, Items.ItemCount(10));
 		slot.Init(task, null);
 		Assert.Equal("Close", Part<Animator>(slot, "doorAnimation").state);

@@ -34,6 +34,7 @@ public class MovingProducerTests : SceneTest
 		Tap(sheep.ViewObject);
 		Assert.Equal(1, Items.ItemCount(Wool));
 		Assert.Equal("Collect", anim.state);
+		Assert.False(sheep.ViewObject.GetComponent<Unit>().IsMoving);
 		Assert.Equal(1, sheep.Charges);
 		for (int i = 2; i <= 3; i++)
 		{

@@ -82,6 +82,9 @@ public class PortTests : SceneTest
 		Tap(port.ViewObject);
 		Assert.Equal(0, Coins);
 		Assert.True(GUIManager.Instance.GetWindow<UIExtendStorageInterface>().IsOpen);
+		Items.StorageCapacity = 1;
+		Tap(port.ViewObject);
+		Assert.Equal(50, Coins);
 
 		var prefab = Object.Instantiate(Resources.Load<GameObject>("Entities/Port").GetComponent<EntityPort>());
 		prefab.Level = 3;

@@ -52,19 +52,24 @@ public class WindowTests : SceneTest
 	}
 
 	[Fact]
-	public void CallInQueueWaitsForTheLastWindowToClose()
+	public void CallInQueueWaitsForTheLastWindowToCloseAndTheBackdropStaysBehindTheTopmost()
 	{
 		int calls = 0;
 		GUIManager.Instance.CallInQueue(() => calls++);
 		Assert.Equal(1, calls);
 		var storage = GUIManager.Instance.OpenWindow<UIExtendStorageInterface>();
+		Wait(0.3f);
 		var tutorial = GUIManager.Instance.GetWindow<UITutorialInterface>();
-		tutorial.settings = WindowBase.WindowSettings.NoCloseAllOnOpen;
+		tutorial.settings = WindowBase.WindowSettings.NoCloseAllOnOpen | WindowBase.WindowSettings.TransparentBackground;
 		tutorial.Open();
+		Step(FrameTime);
+		Assert.Equal(1, WindowBackground.Instance.GetComponent<TweenAlpha>().value);
 		GUIManager.Instance.CallInQueue(() => calls++);
-		storage.Close();
-		Assert.Equal(1, calls);
 		tutorial.Close();
+		Assert.Equal(1, calls);
+		Assert.Equal(Color.white, Backdrop.color);
+		Assert.Equal(storage.transform.GetSiblingIndex() - 1, Backdrop.transform.GetSiblingIndex());
+		storage.Close();
 		Assert.Equal(2, calls);
 	}
 

@@ -16,12 +16,12 @@ public abstract class UITweener : MonoBehaviour
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
 
+	/// <summary>
+	/// Carries on from where the tween stands; callers rewind with ResetToBeginning.
+	/// </summary>
 	void Play(bool _forward)
 	{
 		forward = _forward;
-		// A finished tween told to play again starts from its start.
-		if (forward ? factor >= 1 : factor <= 0)
-			factor = forward ? 0 : 1;
 		enabled = true;
 	}
 

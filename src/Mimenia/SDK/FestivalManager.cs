@@ -41,10 +41,13 @@ namespace Mimenia.SDK
 		}
 
 		/// <summary>
-		/// Pays the price in coins, gives the item and marks it bought; false when the player cannot pay.
+		/// Pays the price in coins, gives the item and marks it bought; false when it does not fit the storage
+		/// or the player cannot pay.
 		/// </summary>
 		public bool Buy(ItemFlagged _item, bool _silent)
 		{
+			if (!Player.Current.Items.CanAddItems(new List<Item> { _item }, ProcessMethod.Reject))
+				return false;
 			if (!Player.Current.Items.RemoveItems(new List<Item> { GetBuyPrice(_item) }))
 				return false;
 			Player.Current.Items.AddItem(_item.id, (int)_item.Count, gameObject, ProcessMethod.NoCheck, _silent ? DisplayType.Silent : DisplayType.Drop);

@@ -57,8 +57,8 @@ namespace Mimenia.SDK.Entities
 				UIExtendStorageInterface.Show();
 				return false;
 			}
-			OnCollect.Execute(this);
 			jobs.ClaimDrops();
+			OnCollect.Execute(this);
 			return true;
 		}
 

@@ -69,12 +69,18 @@ namespace Mimenia.SDK.GUI
 		}
 
 		/// <summary>
-		/// When the last window has closed, the backdrop closes and the queued calls run.
+		/// While windows stay open, the backdrop goes back behind the topmost; when the last has closed, the
+		/// backdrop closes and the queued calls run.
 		/// </summary>
 		public void OnWindowClosed()
 		{
-			if (AnyWindowsOpened(true, true))
+			var open = GetComponentsInChildren<WindowBase>();
+			if (open.Length > 0)
+			{
+				open[open.Length - 1].transform.SetAsLastSibling();
+				open[open.Length - 1].ShowBackground();
 				return;
+			}
 			WindowBackground.Close();
 			var calls = queue;
 			queue = new List<Action>();

@@ -39,11 +39,19 @@ namespace Mimenia.SDK.GUI
 				foreach (var window in GUIManager.Instance.GetComponentsInChildren<WindowBase>())
 					if (window != this && !window.settings.IsManualCloseOnly())
 						window.Close();
+			ShowBackground();
+			OnOpen();
+		}
+
+		/// <summary>
+		/// Puts the backdrop behind the window, as its settings say.
+		/// </summary>
+		public void ShowBackground()
+		{
 			if (settings.IsTransparentBack())
 				WindowBackground.ShowTransparent(this);
 			else if (!settings.IsHideDarkBack())
 				WindowBackground.Show(true, this);
-			OnOpen();
 		}
 
 		public void Close()

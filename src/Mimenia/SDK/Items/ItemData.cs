@@ -10,5 +10,9 @@ namespace Mimenia.SDK.Items
 		public string name;
 		public Sprite icon;
 		public int BasicPrice;
+		/// <summary>
+		/// Whether it takes room in the storage: coins, gems, experience and joy do not.
+		/// </summary>
+		public bool Stored = true;
 	}
 }

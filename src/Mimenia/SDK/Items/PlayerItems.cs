@@ -44,7 +44,8 @@ namespace Mimenia.SDK.Items
 		/// </summary>
 		public event Action<int, int> ItemsUpdatedEvent;
 		/// <summary>
-		/// How many items the storage holds; coins, gems and experience are not stored.
+		/// How many items the storage holds; items whose data says so (coins, gems, experience, joy) are not
+		/// stored.
 		/// </summary>
 		public int StorageCapacity = 100;
 
@@ -115,8 +116,8 @@ namespace Mimenia.SDK.Items
 
 		private static bool IsStored(int _id)
 		{
-			var database = ItemDatabase.instance;
-			return _id != database.coinsId && _id != database.bankCurrencyId && _id != database.expId;
+			var data = ItemDatabase.instance[_id];
+			return data == null || data.Stored;
 		}
 
 		public void RemoveItem(int _id, int _count)

@@ -33,13 +33,15 @@ namespace Mimenia.SDK.Quests
 		}
 
 		/// <summary>
-		/// Hands the task items in and ends the quest, only when the player holds them all.
+		/// Hands in the items of the tasks not yet done (paid) and ends the quest, only when the player holds
+		/// them all.
 		/// </summary>
 		public bool QuestComplete(QuestInfo _quest)
 		{
 			var needed = new List<Item>();
 			foreach (var task in _quest.tasks)
-				needed.Add(task.Item);
+				if (task.State != OtherQuestState.done)
+					needed.Add(task.Item);
 			if (!items.RemoveItems(needed))
 				return false;
 			Quests.Remove(_quest);
