@@ -16,7 +16,7 @@ public class BuyableClickersManager : MonoBehaviour
 
 	public Bounds GetNearestArea(EntityBase _entity)
 	{
-		Vector3 position = _entity.ViewObject != null ? _entity.ViewObjectPosition : _entity.transform.position;
+		Vector3 position = _entity.ViewObjectPosition;
 		Bounds nearest = Areas[0];
 		foreach (var area in Areas)
 			if ((area.center - position).magnitude < (nearest.center - position).magnitude)

@@ -108,7 +108,7 @@ public class EntityBase : MonoBehaviour
 	/// </summary>
 	public virtual JsonObject Serialize()
 	{
-		Vector3 position = ViewObject != null ? ViewObjectPosition : transform.position;
+		Vector3 position = ViewObjectPosition;
 		return new JsonObject { { "id", EntityData.id }, { "x", position.x }, { "y", position.y }, { "z", position.z } };
 	}
 

@@ -5,14 +5,7 @@ using System;
 /// </summary>
 public class ExpressionArgumentAttribute : Attribute
 {
-	public string name;
-	public double defaultValue;
-	public string description;
-
 	public ExpressionArgumentAttribute(string _name, double _defaultValue, string _description)
 	{
-		name = _name;
-		defaultValue = _defaultValue;
-		description = _description;
 	}
 }

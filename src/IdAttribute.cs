@@ -5,10 +5,7 @@ using System;
 /// </summary>
 public class IdAttribute : Attribute
 {
-	public Type database;
-
 	public IdAttribute(Type _database)
 	{
-		database = _database;
 	}
 }

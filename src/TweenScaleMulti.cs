@@ -21,8 +21,6 @@ public class TweenScaleMulti : UITweener
 
 	protected override void OnUpdate(float _factor)
 	{
-		if (keys.Length == 0)
-			return;
 		Vector3 key			= keys[keys.Length - 1];
 		if (keys.Length > 1 && _factor < 1.0f)
 		{

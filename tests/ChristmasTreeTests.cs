@@ -83,11 +83,13 @@ public class ChristmasTreeTests : SceneTest
 		Assert.Equal("Joy", view.TreeAnim.transform.GetChild(0).name);
 		Wait(1.6f);
 		Assert.False(view.Presents[2].Top.gameObject.activeSelf);
+		Assert.NotNull(GameObject.Find("Top(Clone)").GetComponent<ObjectParticle>());
 		Assert.True(view.LevelUpEffects[0].isPlaying);
 		// 3 coins, 2 bread and 10 experience: 15 drops, 5 a present.
 		foreach (var present in view.Presents)
 			Assert.Equal(5, present.transform.childCount - 2);
 		Wait(4.4f);
+		Assert.Null(GameObject.Find("Top(Clone)"));
 		Assert.False(view.Presents[0].gameObject.activeSelf);
 		Assert.Equal("Stay1", view.TreeAnim.state);
 	}

@@ -12,7 +12,7 @@ public class FenceTests : SceneTest
 	{
 		var fence = New<FenceView>("Fence");
 		var sprite = fence.gameObject.AddComponent<SpriteRenderer>();
-		fence.Tile = new FenceTile { Node = new GraphNode { position = new Int3(2, 0, 3) } };
+		fence.Tile = new FenceTile { Node = new GraphNode { position = new Int3 { x = 2, z = 3 } } };
 		fence.Set();
 		Assert.Equal(new Vector3(2, 0, 3), MapSimple.Instance.Objects[fence]);
 		Tap(fence);

@@ -71,7 +71,7 @@ public class ItemSlotTests : SceneTest
 		description.Init("Sale");
 		Assert.False(Part<Image>(description, "image").enabled);
 		Assert.Equal("Sale", text.text);
-		description.Init(Mimenia.SDK.Tools.Icons.Speed, 15);
+		description.Init(default(Mimenia.SDK.Tools.Icons), 15);
 		Assert.Equal("+15%", text.text);
 		Assert.False(max.enabled);
 	}

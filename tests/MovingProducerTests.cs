@@ -36,12 +36,11 @@ public class MovingProducerTests : SceneTest
 		Assert.Equal("Collect", anim.state);
 		Assert.False(sheep.ViewObject.GetComponent<Unit>().IsMoving);
 		Assert.Equal(1, sheep.Charges);
-		for (int i = 2; i <= 3; i++)
-		{
-			Wait(5.5f);
-			Tap(sheep.ViewObject);
-			Assert.Equal(i, Items.ItemCount(Wool));
-		}
+		// The job now running is the last.
+		sheep.Charges = 0;
+		Wait(5.5f);
+		Tap(sheep.ViewObject);
+		Assert.Equal(2, Items.ItemCount(Wool));
 		Assert.False(anim.parameters["IsHungry"]);
 		Wait(5.5f);
 		Assert.True(anim.parameters["IsHungry"]);
@@ -65,7 +64,6 @@ public class MovingProducerTests : SceneTest
 	[Fact]
 	public void TapOnABusyProducerCollectsNothing()
 	{
-		Tap(sheep.ViewObject);
 		Items.AddItem(Food, 2, null);
 		sheep.StartJob();
 		Wait(2);

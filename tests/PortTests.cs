@@ -76,10 +76,7 @@ public class PortTests : SceneTest
 	{
 		Items.StorageCapacity = 0;
 		DeskShipController.Instance.FirstReward.Add(new Mimenia.SDK.Items.Item(13, 1));
-		var port = Create<EntityPort>("Port", 2);
-		port.ForceStart();
-		Wait(2.5f);
-		Tap(port.ViewObject);
+		var port = Started();
 		Assert.Equal(0, Coins);
 		Assert.True(GUIManager.Instance.GetWindow<UIExtendStorageInterface>().IsOpen);
 		Items.StorageCapacity = 1;

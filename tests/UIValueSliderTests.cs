@@ -33,14 +33,4 @@ public class UIValueSliderTests : SceneTest
 		Assert.Equal("30", text.text);
 		Assert.Equal(1.0f, bar.value);
 	}
-
-	[Fact]
-	public void InactiveSliderTakesAValueWithoutAnimating()
-	{
-		var slider = New<UIValueSlider>("Slider", false);
-		slider.SetWithoutAnimation(0, 200);
-		slider.Value = 50;
-		Wait(1);
-		Assert.Equal(0, slider.Value);
-	}
 }

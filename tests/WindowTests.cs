@@ -41,11 +41,13 @@ public class WindowTests : SceneTest
 	{
 		var hint = GUIManager.Instance.GetWindow<UIItemHInt>();
 		hint.Open();
-		var editor = new GameObject("RoadEdit").AddComponent<UIRoadEditInterface>();
+		new GameObject("RoadEdit").AddComponent<UIRoadEditInterface>();
+		var clicked = new Vector2();
+		WindowBackground.Instance.MapClick += _point => clicked = _point;
 		Input.mousePosition = new Vector3(4, 5, 0);
 		Tap(WindowBackground.Instance);
 		Assert.True(hint.IsOpen);
-		Assert.Equal(4, editor.LastMapClick.x);
+		Assert.Equal(4, clicked.x);
 
 		WindowBackground.Show(true, new GameObject("Menu").AddComponent<MenuBase>());
 		Assert.Equal(0, Backdrop.color.a);

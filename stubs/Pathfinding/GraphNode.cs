@@ -13,8 +13,6 @@ namespace Pathfinding
 	{
 		public int x, y, z;
 
-		public Int3(int _x, int _y, int _z) { x = _x; y = _y; z = _z; }
-
 		public static explicit operator Vector3(Int3 _position) { return new Vector3(_position.x, _position.y, _position.z); }
 	}
 }

@@ -32,7 +32,7 @@ namespace Mimenia.SDK
 
 		public Item GetBuyPrice(ItemFlagged _item)
 		{
-			return new Item(ItemDatabase.instance.coinsId, _item.Data.BasicPrice * _item.Count);
+			return GetSellPrice(_item);
 		}
 
 		public void GetReward(Item _coins)

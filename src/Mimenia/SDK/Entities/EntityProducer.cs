@@ -41,7 +41,6 @@ namespace Mimenia.SDK.Entities
 		{
 			if (!jobs.Update(Clocks.time))
 				return;
-			ShowWork();
 			OnReady.Execute(this);
 		}
 
@@ -75,7 +74,6 @@ namespace Mimenia.SDK.Entities
 			if (jobs.GotJob())
 				return;
 			jobs.AddJob(_recipe);
-			ShowWork();
 		}
 
 		/// <summary>
@@ -84,12 +82,6 @@ namespace Mimenia.SDK.Entities
 		public virtual void StartJob(ItemData _item)
 		{
 			StartJob(jobs.Settings.RecipeList.Find(_recipe => _recipe.Result.id == _item.id));
-		}
-
-		private void ShowWork()
-		{
-			if (UseAnimator && anim != null)
-				anim.SetBool("IsWorking", jobs.GotJob());
 		}
 	}
 }

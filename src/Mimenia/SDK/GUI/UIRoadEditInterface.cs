@@ -9,8 +9,6 @@ namespace Mimenia.SDK.GUI
 	{
 		public static UIRoadEditInterface Instance { get; private set; }
 
-		public Vector2 LastMapClick;
-
 		void Awake()
 		{
 			Instance = this;
@@ -26,9 +24,11 @@ namespace Mimenia.SDK.GUI
 			WindowBackground.Instance.MapClick -= OnMapClick;
 		}
 
+		/// <summary>
+		/// The road editing itself is not part of these scripts.
+		/// </summary>
 		private void OnMapClick(Vector2 _worldPoint)
 		{
-			LastMapClick = _worldPoint;
 		}
 	}
 }

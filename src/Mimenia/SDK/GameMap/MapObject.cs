@@ -19,8 +19,6 @@ namespace Mimenia.SDK.GameMap
 		/// </summary>
 		public void OnTap()
 		{
-			if (Entity == null)
-				return;
 			if (!Data.SelectFirst(true) && Data.FocusOnTap)
 				GameCamera.instance.ShowObject(transform);
 		}

@@ -10,11 +10,12 @@ namespace Mimenia.SDK.Items
 	public static class Payment
 	{
 		/// <summary>
-		/// A gem buys ten coins' worth of items; at least one gem.
+		/// A gem buys its BasicPrice in coins' worth of items; at least one gem.
 		/// </summary>
 		public static int GetHardPrice(Item _item)
 		{
-			return Mathf.Max(1, (int)((_item.Data.BasicPrice * _item.Count + 9) / 10));
+			int gem = ItemDatabase.instance[ItemDatabase.instance.bankCurrencyId].BasicPrice;
+			return Mathf.Max(1, (int)((_item.Data.BasicPrice * _item.Count + gem - 1) / gem));
 		}
 
 		public static void PurchaseShortage(List<Item> _items, Action _onDone, Action _onFail, Action _onCancel, string _reason)

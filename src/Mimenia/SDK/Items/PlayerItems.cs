@@ -18,7 +18,6 @@ namespace Mimenia.SDK.Items
 			/// </summary>
 			public int Count;
 			public GameObject Object;
-			public DisplayType Display;
 			/// <summary>
 			/// The player held none before.
 			/// </summary>
@@ -29,7 +28,6 @@ namespace Mimenia.SDK.Items
 				ID = _id;
 				Count = _count;
 				Object = _object;
-				Display = _display;
 				IsFirstItem = _isFirstItem;
 			}
 		}

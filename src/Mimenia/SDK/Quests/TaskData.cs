@@ -12,7 +12,6 @@ namespace Mimenia.SDK.Quests
 	public class TaskData
 	{
 		public int id;
-		public string name;
 		public List<Item> tasks = new List<Item>();
 		public List<QuestReward> rewards = new List<QuestReward>();
 	}

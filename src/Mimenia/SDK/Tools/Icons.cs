@@ -4,9 +4,6 @@ namespace Mimenia.SDK.Tools
 {
 	public enum Icons
 	{
-		Coins,
-		Experience,
-		Speed
 	}
 
 	public static class IconsExtensions
