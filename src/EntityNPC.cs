@@ -126,12 +126,13 @@ public abstract class EntityNPC : EntityBase
 	public virtual bool TryCompleteQuest()
 	{
 		// A reward is paid only when the player's tasks report the quest complete. Quest is
-		// cleared before the events fire, so handlers receive null for the quest.
+		// cleared before the events fire, so handlers receive the quest kept from before.
 		if (!CheckComplete()) return false;
 		TakeReward();
+		var quest = Quest;
 		CompleteQuest();
-		onGlobalSold.Execute(this, Quest);
-		onSold.Execute(this, Quest);
+		onGlobalSold.Execute(this, quest);
+		onSold.Execute(this, quest);
 		return true;
 	}
 
@@ -156,11 +157,12 @@ public abstract class EntityNPC : EntityBase
 	{
 		if (Quest == null) return false;
 		Controller.Player.Tasks.QuestCancel(Quest);
+		var quest = Quest;
 		CompleteQuest();
-		// As on completion, CompleteQuest runs first, so the rejected handlers also get a null
-		// quest.
-		onGlobalRejected.Execute(this, Quest);
-		onRejected.Execute(this, Quest);
+		// As on completion, CompleteQuest runs first, so the rejected handlers get the quest kept
+		// from before.
+		onGlobalRejected.Execute(this, quest);
+		onRejected.Execute(this, quest);
 		return true;
 	}
 

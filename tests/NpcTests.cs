@@ -1,4 +1,5 @@
 using Mimenia.SDK.Entities;
+using Mimenia.SDK.Quests;
 using Mimenia.SDK.Worlds;
 using UnityEngine;
 using Xunit;
@@ -39,8 +40,11 @@ public class NpcTests : SceneTest
 		Items.AddItem(Bread, 2, null);
 		var saved = CreateWithTarget<EntityCitizen>("Citizen", 4, citizen.Serialize());
 		Assert.Equal(Bread, saved.Quest.tasks[0].Item.id);
+		QuestInfo quest = citizen.Quest, sold = null;
+		citizen.OnSold += (_npc, _quest) => sold = _quest;
 		Assert.True(citizen.TryCompleteQuest());
 		Assert.Null(citizen.Quest);
+		Assert.Same(quest, sold);
 		Assert.Equal(20, Items.ItemCount(ItemDatabase.instance.coinsId));
 		Assert.Equal(1, Items.ItemCount(ItemDatabase.instance.bankCurrencyId));
 		Assert.NotNull(citizen.ViewObject.transform.Find("Experience"));
@@ -51,13 +55,19 @@ public class NpcTests : SceneTest
 	public void RejectingOrDestroyingCancelsTheQuestAndTheViewGoesBackToThePool()
 	{
 		var citizen = CreateWithTarget<EntityCitizen>("Citizen", 4);
+		QuestInfo rejected = null;
+		citizen.OnRejected += (_npc, _quest) => rejected = _quest;
 		citizen.TrySendToQuest(true);
+		var quest = citizen.Quest;
 		Assert.True(citizen.TryRejectQuest());
 		Assert.Empty(Player.Current.Tasks.Quests);
+		Assert.Same(quest, rejected);
 		citizen.TrySendToQuest(true);
+		quest = citizen.Quest;
 		var view = citizen.ViewObject;
 		citizen.Destroy();
 		Assert.Empty(Player.Current.Tasks.Quests);
+		Assert.Same(quest, rejected);
 		Assert.Null(view.Entity);
 		Assert.False(view.gameObject.activeSelf);
 		var next = CreateWithTarget<EntityCitizen>("Citizen", 4);
