@@ -76,6 +76,25 @@ public class WindowTests : SceneTest
 	}
 
 	[Fact]
+	public void AWindowClosesBeforeAnInactiveBackdropWasEverShown()
+	{
+		Object.Destroy(WindowBackground.Instance.gameObject);
+		var backdrop = new GameObject("WindowBackground");
+		backdrop.SetActive(false);
+		backdrop.transform.SetParent(GUIManager.Instance.transform);
+		backdrop.AddComponent<TweenAlpha>();
+		backdrop.AddComponent<WindowBackground>();
+		var storage = GUIManager.Instance.GetWindow<UIExtendStorageInterface>();
+		storage.settings = WindowBase.WindowSettings.HideDarkBackground;
+		storage.Open();
+		storage.Close();
+		storage.settings = 0;
+		storage.Open();
+		Assert.True(backdrop.activeSelf);
+		Assert.Equal(Color.white, Backdrop.color);
+	}
+
+	[Fact]
 	public void TapJoyGrantsTheGemsOfEveryShowOnClose()
 	{
 		var window = GUIManager.Instance.GetWindow<UITapJoy>();

@@ -148,6 +148,7 @@ namespace Mimenia.SDK.GUI
 				if (helpers != null && helpers.Length > 0) {
 					Instance = helpers [0];
 					Instance.backImage = Instance.gameObject.GetComponent<Image> ();
+					Instance.alphaTweener = Instance.gameObject.GetComponent<TweenAlpha> ();
 				} else {
 					return;
 				}
