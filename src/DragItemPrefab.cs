@@ -88,7 +88,10 @@ public class DragItemPrefab : ClickableItemPrefab, IDragHandler, IEndDragHandler
 
     public virtual void OnEndDrag(PointerEventData eventData)
     {
-        ReceiptDragEnd();
+        if (Active)
+        {
+            ReceiptDragEnd();
+        }
     }
 
     /// <summary>
