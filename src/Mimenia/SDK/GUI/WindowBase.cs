@@ -35,7 +35,7 @@ namespace Mimenia.SDK.GUI
 			bool wasOpen = IsOpen;
 			gameObject.SetActive(true);
 			transform.SetAsLastSibling();
-			if (!wasOpen && !settings.IsNoCloseallOnOpen())
+			if (!wasOpen && !settings.IsNoCloseAllOnOpen())
 				foreach (var window in GUIManager.Instance.GetComponentsInChildren<WindowBase>())
 					if (window != this && !window.settings.IsManualCloseOnly())
 						window.Close();

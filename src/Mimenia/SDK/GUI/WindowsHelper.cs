@@ -6,14 +6,14 @@ namespace Mimenia.SDK.GUI {
 	/// Each method is true when its flag's bit is set in the combined settings value, whatever
 	/// other flags are set.
 	/// </summary>
-	public static class _WindowssHelper{
+	public static class WindowsHelper{
 
 		public static bool IsManualCloseOnly (this WindowBase.WindowSettings _settings)
 		{
 			return (_settings & WindowBase.WindowSettings.ManuallyCloseOnly) > 0;
 		}
 
-		public static bool IsNoCloseallOnOpen(this WindowBase.WindowSettings _settings)
+		public static bool IsNoCloseAllOnOpen(this WindowBase.WindowSettings _settings)
 		{
 			return (_settings & WindowBase.WindowSettings.NoCloseAllOnOpen) > 0;
 		}
