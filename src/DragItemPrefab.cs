@@ -27,7 +27,7 @@ public class DragItemPrefab : ClickableItemPrefab, IDragHandler, IEndDragHandler
     /// <summary>
     /// Set when a drag starts and cleared on release, so releasing after a drag shows no hint.
     /// </summary>
-    public bool isDrug = false;
+    public bool isDrag = false;
     protected Canvas myCanvas;
     private Action ActionOnDrag;
     public void ActiveBG(bool key)
@@ -58,7 +58,7 @@ public class DragItemPrefab : ClickableItemPrefab, IDragHandler, IEndDragHandler
 	{
 		if (Active)
 		{
-			isDrug = true;
+			isDrag = true;
 			// Moving the icon under the slot's parent, as the last child, draws it above the
 			// neighbouring slots while it follows the pointer.
 			image.transform.SetParent(myTransform.parent);
@@ -128,11 +128,11 @@ public class DragItemPrefab : ClickableItemPrefab, IDragHandler, IEndDragHandler
     {
         if (Active)
         {
-            if (!isDrug)
+            if (!isDrag)
             {
                 ShowHint();
             }
-            isDrug = false;
+            isDrag = false;
         }
     }
     /// <summary>
@@ -147,7 +147,7 @@ public class DragItemPrefab : ClickableItemPrefab, IDragHandler, IEndDragHandler
         image.transform.SetParent(myTransform);
         // Sibling index 1 keeps the icon above the first child but below any later children.
         image.transform.SetSiblingIndex(1);
-        isDrug = false;
+        isDrag = false;
         MinIcon();
         image.transform.localPosition = Vector3.zero;
         image.transform.rotation = Quaternion.identity;
