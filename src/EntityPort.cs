@@ -369,7 +369,7 @@ public class EntityPort : EntityBase, ISender
 	public Message PushMessage()
 	{
 		int arriveTime = SecondsTillArrival;
-		if (SecondsTillArrival > 0)
+		if (arriveTime > 0)
 			return new Message("port", arriveTime, "NOTIF_PORT");
 		return null;
 	}

@@ -88,7 +88,7 @@ public class UIValueSlider : MonoBehaviour
 	{
 		// With no positive maximum, the bar is shown full and only the raw count is printed.
 		if (this.maxValue >0) {
-			float filledFactor = Mathf.Clamp01 ((float)_value / (float)maxValue);
+			float filledFactor = Mathf.Clamp01 ((float)_value / maxValue);
 			this.slider.value = filledFactor;
 			if (this.showAsPercentage)
 			{

@@ -108,7 +108,7 @@ namespace Mimenia.SDK.Entities
             {
                 // While producing, the map footprint is 1x1x1; OnReady grows it to 2x2x2 so a
                 // ready creature is easier to tap.
-                map.MapSize = new Vector3(1, 1,1);
+                map.MapSize = Vector3.one;
                 map.mapObject.ResetCollider();
             }
         }
